@@ -1,0 +1,13 @@
+using System;
+
+namespace ObveRix.Cryptography
+{
+    class InvalidCharacterException:
+        ArgumentException
+    {
+        public InvalidCharacterException()
+            : base()
+        {
+        }
+    }
+}
