@@ -12,7 +12,7 @@ namespace digiCardResort
 		public Hotel(string ipAddress, Point position)
 		{
 			IPAddress = ipAddress;
-			Orientation = Orientations.Horizontal;
+			Orientation = Orientations.Landscape;
 			Position = position;
 		}
 

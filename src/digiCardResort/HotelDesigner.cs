@@ -3,12 +3,12 @@ namespace digiCardResort
 	#region Orientations
 
 	/// <summary>
-	/// Layout direction with no explicit values, so Horizontal is zero and the default.
+	/// Layout direction with no explicit values, so Landscape is zero and the default.
 	/// </summary>
 	public enum Orientations
 	{
-		Horizontal,
-		Vertical
+		Landscape,
+		Portrait
 	}
 	
 	#endregion

@@ -58,7 +58,7 @@ namespace digiCardResort
     {
       // The UI culture is set per thread, so it is applied here for the splash screen as well as
       // in Startup.
-      Thread.CurrentThread.CurrentUICulture = Settings.Default.Language;
+      Thread.CurrentThread.CurrentUICulture = Properties.Settings.Default.Language;
 
       SplashScreen = new SplashScreen();
     }
@@ -73,14 +73,14 @@ namespace digiCardResort
     private void MyApplication_Shutdown(object sender, EventArgs e)
     {
       // User settings are only written when the application shuts down.
-      Settings.Default.Save();
+      Properties.Settings.Default.Save();
     }
 
     private void MyApplication_Startup(object sender, StartupEventArgs e)
     {
       // Update any settings
 
-      Thread.CurrentThread.CurrentUICulture = Settings.Default.Language;
+      Thread.CurrentThread.CurrentUICulture = Properties.Settings.Default.Language;
 
       // Initialize and set default application settings
 

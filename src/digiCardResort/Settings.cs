@@ -14,7 +14,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Web.Helpers;
 using System.Windows.Forms;
-using Valnenix.System;
+using Tachosys.System;
 
 namespace digiCardResort
 {

@@ -6,7 +6,7 @@ namespace digiCardResort
 {
 	public class SplashScreen : Form
 	{
-		private System.Collections.IContainer components;
+		private System.ComponentModel.IContainer components;
 
 		private Label applicationTitle;
 		private Label version;

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Windows.Forms;
-using ValneNix.digiCard.Resort;
+using digiCardResort;
 
 namespace ObveRix.Utilities
 {

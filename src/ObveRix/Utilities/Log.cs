@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using ValneNix.digiCard.Resort;
+using digiCardResort;
 
 namespace ObveRix.Utilities
 {

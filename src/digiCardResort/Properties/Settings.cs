@@ -190,3 +190,27 @@ namespace digiCardResort.Properties
         public List<Layout> Layouts { get; set; }
     }
 }
+
+namespace digiCardResort.Properties
+{
+    internal sealed partial class Settings
+    {
+        public Settings()
+        {
+            this.SettingsLoaded += this.SettingsLoadedEventHandler;
+        }
+
+        private void SettingsLoadedEventHandler(object sender, System.Configuration.SettingsLoadedEventArgs e)
+        {
+            // A setting with no stored value and no default reads as null, as Wizard expects of a
+            // home position that was never saved (Mono's provider gives an empty value instead).
+            foreach (System.Configuration.SettingsPropertyValue value in this.PropertyValues)
+            {
+                if (value.Property.DefaultValue == null && string.IsNullOrEmpty(value.SerializedValue as string))
+                {
+                    value.PropertyValue = null;
+                }
+            }
+        }
+    }
+}

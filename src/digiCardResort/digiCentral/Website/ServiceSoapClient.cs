@@ -39,7 +39,8 @@ namespace digiCardResort.digiCentral.Website {
 		
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
 		System.Threading.Tasks.Task<digiCardResort.digiCentral.Website.IsApplicationUpgradeAvailableResponse> digiCardResort.digiCentral.Website.ServiceSoap.IsApplicationUpgradeAvailableAsync(digiCardResort.digiCentral.Website.IsApplicationUpgradeAvailableRequest request) {
-			return base.Channel.IsApplicationUpgradeAvailableAsync(request);
+			// Mono's WCF misreads the reply of a Task operation, so the synchronous one runs on a worker thread.
+			return System.Threading.Tasks.Task.Run(() => base.Channel.IsApplicationUpgradeAvailable(request));
 		}
 		
 		public System.Threading.Tasks.Task<digiCardResort.digiCentral.Website.IsApplicationUpgradeAvailableResponse> IsApplicationUpgradeAvailableAsync(string applicationTitle, byte major, byte minor) {
@@ -70,7 +71,8 @@ namespace digiCardResort.digiCentral.Website {
 		
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
 		System.Threading.Tasks.Task<digiCardResort.digiCentral.Website.GetApplicationUpgradeResponse> digiCardResort.digiCentral.Website.ServiceSoap.GetApplicationUpgradeAsync(digiCardResort.digiCentral.Website.GetApplicationUpgradeRequest request) {
-			return base.Channel.GetApplicationUpgradeAsync(request);
+			// Mono's WCF misreads the reply of a Task operation, so the synchronous one runs on a worker thread.
+			return System.Threading.Tasks.Task.Run(() => base.Channel.GetApplicationUpgrade(request));
 		}
 		
 		public System.Threading.Tasks.Task<digiCardResort.digiCentral.Website.GetApplicationUpgradeResponse> GetApplicationUpgradeAsync(string applicationTitle, byte major, byte minor) {

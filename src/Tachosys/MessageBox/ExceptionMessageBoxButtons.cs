@@ -1,0 +1,8 @@
+namespace Tachosys.MessageBox
+{
+    public enum ExceptionMessageBoxButtons
+    {
+        OK,
+        OKCancel
+    }
+}
