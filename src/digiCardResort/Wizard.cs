@@ -937,12 +937,12 @@ namespace digiCardResort
             sideBarItem.Click += delegate
             {
                 HideSearchPrompts();
-                ShowLayout(layout);
+                ShowLayout(sideBarItem.LayoutDiagram);
                 layoutDiagramPanel.ShowCollapseButton = false;
                 ClearSideBarSelection();
                 sideBarItem.IsSelected = true;
                 // The current layout name is remembered and reopened at the next start.
-                Properties.Settings.Default.CurrentLayoutName = layout.Name;
+                Properties.Settings.Default.CurrentLayoutName = sideBarItem.LayoutDiagram.Name;
             };
 
             ShowSideBarButtonsEditDelete(sideBarItem);
