@@ -320,7 +320,6 @@ namespace digiCardResort
                     Thread.Sleep(500);
                 }
             };
-            worker.RunWorkerAsync();
 
             // This toggles the blink phase every 500 ms on a thread-pool thread. Draw20Slot and
             // Draw32Slot read it to flash status lamps.
@@ -339,8 +338,8 @@ namespace digiCardResort
         {
             get { return hotel; }
             // Assigning a hotel re-runs the layout, which also sets the panel size for the hotel's
-            // orientation.
-            set { hotel = value; OnSizeChanged(EventArgs.Empty); }
+            // orientation, and starts the polling loop, which ends at once while there is no hotel.
+            set { hotel = value; OnSizeChanged(EventArgs.Empty); worker.RunWorkerAsync(); }
         }
 
         public digiCardHotel.DeviceInfo DeviceInfo { get; private set; }
