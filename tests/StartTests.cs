@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -17,16 +18,7 @@ namespace digiCardResort.Tests
             File.Delete(applicationConfig);
             File.Delete(userConfig);
 
-            Wizard wizard = Ui.Invoke(() =>
-            {
-                var application = new MyApplication();
-                Ui.Call(application, "MyApplication_Startup", application, null);
-                Ui.Call(application, "OnCreateMainForm");
-                var form = (Wizard)typeof(Microsoft.VisualBasic.ApplicationServices.WindowsFormsApplicationBase)
-                    .GetProperty("MainForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(application);
-                form.Show();
-                return form;
-            });
+            Wizard wizard = Start(out _);
 
             try
             {
@@ -36,6 +28,39 @@ namespace digiCardResort.Tests
                 Assert.True(File.Exists(userConfig));
                 Assert.Equal("1.00", Ui.Invoke(() => Ui.Field<Label>(wizard, "labelVersion").Text));
                 Assert.Same(UserSettings.Default.Layouts[0], Ui.Invoke(() => Ui.Field<LayoutDiagramPanel>(wizard, "layoutDiagramPanel").LayoutDiagram));
+            }
+            finally
+            {
+                Ui.Invoke(() => wizard.Dispose());
+            }
+        }
+
+        [Fact]
+        public void TheNextStartRestoresTheWindowPlaceAndTheCurrentLayout()
+        {
+            UserSettings.LoadSettings();
+            UserSettings.Default.Layouts.Clear();
+            UserSettings.Default.Layouts.Add(new Layout("Front"));
+            UserSettings.Default.Layouts.Add(new Layout("Back"));
+            UserSettings.SaveSettings();
+
+            Wizard wizard = Start(out MyApplication application);
+            Ui.Invoke(() =>
+            {
+                ((SideBarItem)Ui.Field<TableLayoutPanel>(wizard, "tableLayoutSidePanel").GetControlFromPosition(0, 3)).PerformClick();
+                wizard.Location = new Point(40, 30);
+                wizard.Size = new Size(1000, 700);
+                wizard.Close();
+                Ui.Call(application, "MyApplication_Shutdown", application, null);
+                Properties.Settings.Default.Reload();
+            });
+
+            wizard = Start(out _);
+            try
+            {
+                Assert.Equal(new Point(40, 30), Ui.Invoke(() => wizard.Location));
+                Assert.Equal(new Size(1000, 700), Ui.Invoke(() => wizard.Size));
+                Assert.Equal("Back", Ui.Invoke(() => Ui.Field<LayoutDiagramPanel>(wizard, "layoutDiagramPanel").LayoutDiagram.Name));
             }
             finally
             {
@@ -64,6 +89,24 @@ namespace digiCardResort.Tests
             UserSettings.LoadSettings();
             Assert.False(UserSettings.IsDefaults);
             Assert.Equal(25, UserSettings.Default.GridSize);
+        }
+
+        /// <summary>The start as MyApplication does it: its Startup, then its main form.</summary>
+        static Wizard Start(out MyApplication started)
+        {
+            MyApplication application = null;
+            Wizard wizard = Ui.Invoke(() =>
+            {
+                application = new MyApplication();
+                Ui.Call(application, "MyApplication_Startup", application, null);
+                Ui.Call(application, "OnCreateMainForm");
+                var form = (Wizard)typeof(Microsoft.VisualBasic.ApplicationServices.WindowsFormsApplicationBase)
+                    .GetProperty("MainForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(application);
+                form.Show();
+                return form;
+            });
+            started = application;
+            return wizard;
         }
     }
 }
