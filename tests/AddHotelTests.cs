@@ -141,7 +141,7 @@ namespace digiCardResort.Tests
 
             Assert.Equal(new[] { addresses[1] }, Discover(dialog, addresses[1]));
             Ui.Invoke(() => Ui.Field<CheckBox>(dialog, "checkBoxHide").Checked = false);
-            Assert.Equal(addresses, Discover(dialog, addresses));
+            Assert.Equal(addresses.OrderBy(a => a), Discover(dialog, addresses));
         }
 
         /// <summary>
