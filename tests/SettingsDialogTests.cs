@@ -36,14 +36,7 @@ namespace digiCardResort.Tests
 
         public void Dispose()
         {
-            // A failed test can leave dialogs open; each runs its own loop until closed.
-            Ui.WaitFor(() =>
-            {
-                var dialogs = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray();
-                foreach (var dialog in dialogs)
-                    dialog.Close();
-                return dialogs.Length == 0;
-            });
+            Ui.CloseDialogs();
             if (wizard != null)
             {
                 Ui.Invoke(() =>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -55,6 +56,18 @@ namespace digiCardResort.Tests
                 }
                 Thread.Sleep(100);
             }
+        }
+
+        /// <summary>Closes the dialogs a failed test left open; each runs its own loop until closed.</summary>
+        public static void CloseDialogs()
+        {
+            WaitFor(() =>
+            {
+                var dialogs = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray();
+                foreach (var dialog in dialogs)
+                    dialog.Close();
+                return dialogs.Length == 0;
+            });
         }
 
         /// <summary>Calls a private or protected member of the program, as its own events do.</summary>
