@@ -202,9 +202,9 @@ namespace digiCardResort
             // control properties and images are touched from that thread, not from the UI thread.
             worker.DoWork += async delegate (object sender, DoWorkEventArgs e)
             {
-                // The loop ends on cancel or when no Hotel is set. Once it ends, polling never
-                // starts again for this panel.
-                while (!worker.CancellationPending)
+                // The loop ends on cancel, when the panel is disposed (its window has closed), or
+                // when no Hotel is set. Setting Hotel starts it.
+                while (!worker.CancellationPending && !IsDisposed)
                 {
                     if (Hotel == null)
                         break;
