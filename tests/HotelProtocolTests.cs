@@ -283,7 +283,8 @@ namespace digiCardResort.Tests
                     Ui.Call(wizard, "imageButtonSearch_Click", null, EventArgs.Empty);
                 });
                 Ui.WaitFor(() => !Ui.Field<bool>(wizard, "isSearchInProgress"));
-                Assert.Equal(new[] { "Depots", Rack20 }, Ui.Invoke(() => new[] { results.Items[0].Text, results.Items[0].SubItems[1].Text }));
+                // The slot has a card and no connection details: each value stays in its column.
+                Assert.Equal(new[] { "Depots", Rack20, "", "", "", "Coastal Freight Ltd", "UK00000055500012" }, Ui.Invoke(() => results.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Take(7).Select(s => s.Text).ToArray()));
 
                 Ui.Invoke(() =>
                 {

@@ -10,8 +10,9 @@ namespace digiCardResort
 			Info = info;
 			// The minimum TimeReal means no expiry date and is shown as a blank cell.
 			var expiryDateString = info.CardExpiryDate == TimeReal.MinValue ? "" : info.CardExpiryDate.ToString("d");
-			// The sub-items follow the SortBy members in order, after the layout name in Text.
-			SubItems.AddRange(new string[] { info.Hotel.IPAddress, info.AccountID, info.Key, info.Description, info.CompanyName, info.CardNumber, expiryDateString });
+			// The sub-items follow the SortBy members in order, after the layout name in Text. A
+			// missing value is an empty cell, so that each value stays in its column.
+			SubItems.AddRange(new string[] { info.Hotel.IPAddress, info.AccountID ?? "", info.Key ?? "", info.Description ?? "", info.CompanyName ?? "", info.CardNumber ?? "", expiryDateString });
 		}
 
 		public SearchResultInfo Info { get; private set; }
