@@ -14,6 +14,8 @@ namespace digiCardResort.Tests
     /// <summary>
     /// Slot settings (issue 6): the slot click and its popup, export and import of a hotel's slot
     /// settings, through a layout panel as the main window holds it, against the stand-in hotels.
+    /// Also the hotel panel's password, servers and network popups (issue 16) and the end of its
+    /// polling when its window closes (issue 13).
     /// </summary>
     public class SlotSettingsTests : IDisposable
     {
@@ -25,6 +27,7 @@ namespace digiCardResort.Tests
         readonly string folder = Path.Combine(Path.GetTempPath(), "slotsettings-" + Guid.NewGuid().ToString("N"));
         Form form;
         LayoutDiagramPanel diagram;
+        string password = "rack32";
 
         public SlotSettingsTests()
         {
@@ -72,7 +75,7 @@ namespace digiCardResort.Tests
                 {
                     var hotel = new Hotel(address, new Point(10, 10 + 170 * layout.Hotels.Count));
                     if (address == Rack32)
-                        hotel.Password = "rack32";
+                        hotel.Password = password;
                     layout.Hotels.Add(hotel);
                 }
                 form = new Form { Size = new Size(1000, 800) };
@@ -86,7 +89,7 @@ namespace digiCardResort.Tests
             foreach (var panel in panels)
             {
                 Ui.Invoke(() => panel.Refresh());
-                Ui.WaitFor(() => panel.SlotCount != 0);
+                Ui.WaitFor(() => panel.SlotCount != 0 || panel.PasswordException != null);
             }
             return panels;
         }
@@ -266,6 +269,61 @@ namespace digiCardResort.Tests
 
             Assert.False(Ui.Invoke(() => Application.OpenForms.Cast<Form>().Any(f => f.Modal)));
             Assert.Equal("AC5001", Slot(Rack20, 0, 0).Connection.AccountID);
+        }
+    
+        [Fact]
+        public void PasswordServersAndNetworkPopupsFromTheHotelPanelButtons()
+        {
+            password = "rack3";
+            var panel = Show(Rack32)[0];
+            Assert.Equal(0, panel.SlotCount);
+            UserSettings.Default.Layouts = new System.Collections.Generic.List<Layout> { Ui.Invoke(() => diagram.LayoutDiagram) };
+
+            Ui.Invoke(() =>
+            {
+                panel.PasswordButton.PerformClick();
+                var popup = Ui.Field<PasswordPopupPanel>(diagram, "passwordPanel");
+                Assert.Equal("rack3", popup.Value);
+                popup.Value = "rack32";
+                Ui.Field<ImageButton>(popup, "imageButtonDone").PerformClick();
+            });
+            Ui.WaitFor(() => panel.SlotCount == 32);
+            UserSettings.LoadSettings();
+            Assert.Equal("rack32", UserSettings.Default.Layouts.Single().Hotels.Single().Password);
+
+            Ui.Invoke(() =>
+            {
+                panel.ServersButton.PerformClick();
+                var popup = Ui.Field<ServersPopupPanel>(diagram, "serversPanel");
+                Assert.Equal("cards2.example.net", popup.Servers[2]);
+                Ui.Field<TextBox>(popup, "textBoxHostName2").Text = "cards9.example.org";
+                Ui.Field<ImageButton>(popup, "imageButtonDone").PerformClick();
+            });
+            Ui.WaitFor(() => panel.GetServers()[2] == "cards9.example.org");
+
+            Ui.Invoke(() =>
+            {
+                panel.NetworkButton.PerformClick();
+                var popup = Ui.Field<NetworkPopupPanel>(diagram, "networkPanel");
+                Assert.Equal(new[] { Rack32, "02-48-54-00-18-75", "2.15" }, new[] { "textBoxIPAddress", "textBoxMACAddress", "textBoxVersion" }.Select(f => Ui.Field<TextBox>(popup, f).Text));
+            });
+        }
+
+        [Fact]
+        public void TheHotelPanelStopsPollingWhenItsWindowCloses()
+        {
+            var panel = Show(Rack32)[0];
+
+            // The program's window closes (and so is disposed) with its hotel panels on it.
+            Ui.Invoke(() => form.Close());
+            form = null;
+            System.Threading.Thread.Sleep(1000);
+            Ui.Invoke(() => panel.Refresh());
+            System.Threading.Thread.Sleep(2000);
+
+            // A poll would have set the next one an interval ahead; a poll loop that goes on keeps
+            // Mono from ending the process.
+            Assert.True(Ui.Field<DateTime>(panel, "nextNetworkPoll") < DateTime.UtcNow);
         }
     }
 }
