@@ -199,7 +199,7 @@ namespace digiCardResort
             worker = new BackgroundWorker { WorkerSupportsCancellation = true };
             // The DoWork handler is async, so BackgroundWorker treats the work as finished at the
             // first await. The loop then carries on on whatever thread completes the await. The
-            // control properties and images are touched from that thread, not from the UI thread.
+            // button images are set from that thread; the repaint is left to the UI thread.
             worker.DoWork += async delegate (object sender, DoWorkEventArgs e)
             {
                 // The loop ends on cancel, when the panel is disposed (its window has closed), or
@@ -222,7 +222,7 @@ namespace digiCardResort
                             {
                                 bool success = false;
                                 NetworkButton.Image = Properties.Resources.cable_46d46c;
-                                Invalidate();
+                                InvalidateOnUIThread();
                                 await client.ConnectAsync(IPAddress.Parse(Hotel.IPAddress), 4616);
                                 DeviceInfo = client.GetDeviceInfo();
                                 PasswordButton.Image = DeviceInfo.PasswordProtected ? Properties.Resources.lock_25abe0 : Properties.Resources.lock_open_166686;
@@ -310,7 +310,7 @@ namespace digiCardResort
                                 NetworkException = ex;
                             }
                         }
-                        Invalidate();
+                        InvalidateOnUIThread();
                         // The next poll waits the user-configured interval in seconds after this
                         // pass.
                         nextNetworkPoll = DateTime.UtcNow.AddSeconds(Properties.UserSettings.Default.HotelRefreshInterval);
@@ -326,7 +326,7 @@ namespace digiCardResort
             flash = new Timer(delegate (object state)
             {
                 isFlashing = !isFlashing;
-                Invalidate();
+                InvalidateOnUIThread();
             }, null, 500, 500);
         }
 
@@ -930,6 +930,23 @@ namespace digiCardResort
         #endregion
 
         #region Private Methods
+
+        /// <summary>
+        /// Invalidate for the poll loop and the blink timer. Under Mono, Invalidate replaces the
+        /// double buffer's invalid region, which the UI thread uses while it paints; from another
+        /// thread that frees the region under it and corrupts the native heap.
+        /// </summary>
+        private void InvalidateOnUIThread()
+        {
+            try
+            {
+                BeginInvoke(new MethodInvoker(Invalidate));
+            }
+            catch (InvalidOperationException)
+            {
+                // No window yet, or none any more: there is nothing to repaint.
+            }
+        }
 
         private void Draw20Slot(PaintEventArgs e, digiCardHotel.SlotStatus slot, Rectangle rect)
         {
