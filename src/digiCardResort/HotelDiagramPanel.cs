@@ -416,9 +416,10 @@ namespace digiCardResort
 
         /// <summary>
         /// This does not repaint. It makes the poll loop connect and check for updates on its next
-        /// half-second tick.
+        /// half-second tick. It hides Control.Refresh rather than overriding it: Mono's own calls
+        /// (when a dialog disables and enables the window) repaint and start no poll.
         /// </summary>
-        public override void Refresh()
+        public new void Refresh()
         {
             nextNetworkPoll = DateTime.UtcNow;
             nextCheckForUpdates = DateTime.Now;
