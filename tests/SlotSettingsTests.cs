@@ -287,7 +287,8 @@ namespace digiCardResort.Tests
                 popup.Value = "rack32";
                 Ui.Field<ImageButton>(popup, "imageButtonDone").PerformClick();
             });
-            Ui.WaitFor(() => panel.SlotCount == 32);
+            // The poll reads the servers after the slots; without them the button opens no popup.
+            Ui.WaitFor(() => panel.SlotCount == 32 && panel.GetServers() != null);
             UserSettings.LoadSettings();
             Assert.Equal("rack32", UserSettings.Default.Layouts.Single().Hotels.Single().Password);
 
