@@ -148,9 +148,12 @@ namespace digiCardResort.Tests
         [Fact]
         public void SlotClickIdentifiesAndFillsThePopupAndDoneWritesItAndClearsTheIdentify()
         {
-            var panel = Show(Rack32)[0];
+            var panels = Show(Empty32, Rack32);
+            var panel = panels[1];
 
-            // Position 10 is unit 21001876, slot 2.
+            // The popup opened for a slot of one hotel is reused for the next slot clicked, of
+            // another hotel. Position 10 is unit 21001876, slot 2.
+            ClickSlot(panels[0], 0);
             ClickSlot(panel, 10);
             var popup = Popup;
             Assert.Equal(7, Slot(Rack32, 1, 2).Status);
@@ -173,6 +176,16 @@ namespace digiCardResort.Tests
                 var picker = Ui.Field<DateTimePicker>(popup, "dateTimePickerExpiryDate");
                 picker.Value = new DateTime(2031, 5, 17);
                 picker.Checked = true;
+                panel.Hotel.Password = "wrong";
+                Ui.Field<ImageButton>(popup, "imageButtonDone").PerformClick();
+            });
+            // A refused login is shown and the popup stays with the changes for another Done.
+            Assert.Contains(Resources.digiCardHotelPasswordProtected, AnswerMessageBox(DialogResult.OK));
+            Assert.Same(popup, Popup);
+            Assert.Equal("NW1003", Slot(Rack32, 1, 2).Connection.AccountID);
+            Ui.Invoke(() =>
+            {
+                panel.Hotel.Password = password;
                 Ui.Field<ImageButton>(popup, "imageButtonDone").PerformClick();
             });
             Ui.WaitFor(() => Ui.Field<CardSlotSettingsPanel>(diagram, "settingsPanel") == null);
@@ -183,6 +196,7 @@ namespace digiCardResort.Tests
             Assert.Equal("UK00000012345699", slot.CompanyCard.CardNumber);
             Assert.Equal(new DateTime(2031, 5, 17), slot.CompanyCard.Expiry);
             Assert.Equal(6, slot.Status);
+            Assert.Null(Slot(Empty32, 0, 0).Connection);
         }
 
         [Fact]
@@ -256,7 +270,7 @@ namespace digiCardResort.Tests
         }
 
         [Fact]
-        public void AFileWithMoreSlotsThanTheHotelIsRefused()
+        public void AFileWithMoreSlotsThanTheHotelOrNoSlotSettingsIsRefused()
         {
             var panel = Show(Rack20)[0];
             var file = Path.Combine(folder, "rack32.settings.json");
@@ -267,6 +281,16 @@ namespace digiCardResort.Tests
             Assert.Equal(Resources.ImportSettingsSlotCount, AnswerMessageBox(DialogResult.OK));
             WaitForHandler();
 
+            // A file that cannot be read, and an empty one, are shown as errors.
+            foreach (var text in new[] { "{ \"SlotCount\": ", "" })
+            {
+                File.WriteAllText(file, text);
+                Begin(() => panel.ImportSettingsButton.PerformClick());
+                AnswerFileDialog(Ui.Field<OpenFileDialog>(diagram, "openFileDialog"), file);
+                Assert.Contains(text == "" ? Resources.ImportSettingsFailure : "SlotCount", AnswerMessageBox(DialogResult.OK));
+                WaitForHandler();
+            }
+
             Assert.False(Ui.Invoke(() => Application.OpenForms.Cast<Form>().Any(f => f.Modal)));
             Assert.Equal("AC5001", Slot(Rack20, 0, 0).Connection.AccountID);
         }
@@ -275,12 +299,15 @@ namespace digiCardResort.Tests
         public void PasswordServersAndNetworkPopupsFromTheHotelPanelButtons()
         {
             password = "rack3";
-            var panel = Show(Rack32)[0];
+            var panels = Show(Empty32, Rack32);
+            var panel = panels[1];
             Assert.Equal(0, panel.SlotCount);
             UserSettings.Default.Layouts = new System.Collections.Generic.List<Layout> { Ui.Invoke(() => diagram.LayoutDiagram) };
 
+            // Each popup opened for one hotel is reused for the next, and Done writes to that one.
             Ui.Invoke(() =>
             {
+                panels[0].PasswordButton.PerformClick();
                 panel.PasswordButton.PerformClick();
                 var popup = Ui.Field<PasswordPopupPanel>(diagram, "passwordPanel");
                 Assert.Equal("rack3", popup.Value);
@@ -288,12 +315,13 @@ namespace digiCardResort.Tests
                 Ui.Field<ImageButton>(popup, "imageButtonDone").PerformClick();
             });
             // The poll reads the servers after the slots; without them the button opens no popup.
-            Ui.WaitFor(() => panel.SlotCount == 32 && panel.GetServers() != null);
+            Ui.WaitFor(() => panel.SlotCount == 32 && panel.GetServers() != null && panels[0].GetServers() != null);
             UserSettings.LoadSettings();
-            Assert.Equal("rack32", UserSettings.Default.Layouts.Single().Hotels.Single().Password);
+            Assert.Equal(new[] { null, "rack32" }, UserSettings.Default.Layouts.Single().Hotels.Select(h => h.Password));
 
             Ui.Invoke(() =>
             {
+                panels[0].ServersButton.PerformClick();
                 panel.ServersButton.PerformClick();
                 var popup = Ui.Field<ServersPopupPanel>(diagram, "serversPanel");
                 Assert.Equal("cards2.example.net", popup.Servers[2]);

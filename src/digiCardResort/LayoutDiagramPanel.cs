@@ -33,6 +33,10 @@ namespace digiCardResort
         private NetworkPopupPanel networkPanel;
         private PasswordPopupPanel passwordPanel;
         private ServersPopupPanel serversPanel;
+        // The hotel and panel that the open popup is for. A popup is reused for the next hotel
+        // clicked, so its Done handler reads these rather than those of the click that made it.
+        private Hotel popupHotel;
+        private HotelDiagramPanel popupHotelPanel;
 
         private bool isPopupOpening;
 
@@ -334,12 +338,16 @@ namespace digiCardResort
                     {
                         // Store related information
                         await client.ConnectAsync(IPAddress.Parse(hotel.IPAddress), 4616);
-                        // If the login fails nothing is written and nothing is shown; the panel is
-                        // still refreshed and the popup closed.
+                        // A failed connection or login is shown and the popup stays open with the
+                        // user's changes, so Done can be tried again.
                         if (client.Login(hotel.Password))
                         {
                             client.SetConnectionDetail(settingsPanel.SerialNumber, settingsPanel.Slot, settingsPanel.ConnectionDetail);
                             client.SetCompanyCardDetail(settingsPanel.SerialNumber, settingsPanel.Slot, settingsPanel.CompanyCardDetail);
+                        }
+                        else
+                        {
+                            throw new DigiCardHotelException(Properties.Resources.digiCardHotelPasswordProtected);
                         }
                         panel.Refresh();
                     }
@@ -347,6 +355,8 @@ namespace digiCardResort
                     {
                         // Log information
                         Log.WriteException(cc);
+                        ExceptionHelper.ShowException(cc);
+                        return;
                     }
                 }
 
@@ -378,8 +388,7 @@ namespace digiCardResort
                 settingsPanel.Font = fontHotel;
                 settingsPanel.Location = new Point((panelDiagram.Size.Width - settingsPanel.Size.Width) / 2, (panelDiagram.Size.Height - settingsPanel.Size.Height) / 2);
                 settingsPanel.CloseButton.Click += settingsPopup_Done;
-                // The delegate captures the hotel and panel of the click that created this popup.
-                settingsPanel.Done += delegate (object ss, EventArgs ee) { settingsPanel_Done(hotel, panel); };
+                settingsPanel.Done += delegate (object ss, EventArgs ee) { settingsPanel_Done(popupHotel, popupHotelPanel); };
                 settingsPanel.MoveButton.MouseDown += draggingControl_MouseDown;
                 settingsPanel.MoveButton.MouseMove += draggingControl_MouseMove;
                 settingsPanel.MoveButton.MouseUp += draggingControl_MouseUp;
@@ -399,6 +408,8 @@ namespace digiCardResort
                 await panel.SetIdentifySlot(e.SerialNumber, e.Slot);
 
                 // Populate from stored settings
+                popupHotel = hotel;
+                popupHotelPanel = panel;
                 settingsPanel.SerialNumber = e.SerialNumber;
                 settingsPanel.Slot = e.Slot;
                 settingsPanel.Title = string.Format("{0} - {1}", hotel.IPAddress, e.Index);
@@ -538,7 +549,7 @@ namespace digiCardResort
                 passwordPanel.Font = fontHotel;
                 passwordPanel.Location = new Point((panelDiagram.Size.Width - passwordPanel.Size.Width) / 2, (panelDiagram.Size.Height - passwordPanel.Size.Height) / 2);
                 passwordPanel.CloseButton.Click += passwordPopup_Done;
-                passwordPanel.Done += delegate (object ss, EventArgs ee) { passwordPanel_Done(hotel, panel); };
+                passwordPanel.Done += delegate (object ss, EventArgs ee) { passwordPanel_Done(popupHotel, popupHotelPanel); };
                 passwordPanel.MoveButton.MouseDown += draggingControl_MouseDown;
                 passwordPanel.MoveButton.MouseMove += draggingControl_MouseMove;
                 passwordPanel.MoveButton.MouseUp += draggingControl_MouseUp;
@@ -550,6 +561,8 @@ namespace digiCardResort
             using (new Hourglass())
             {
                 ClearSelection();
+                popupHotel = hotel;
+                popupHotelPanel = panel;
                 passwordPanel.Title = hotel.IPAddress.ToString();
                 passwordPanel.PasswordException = panel.PasswordException;
                 passwordPanel.Value = hotel.Password;
@@ -597,7 +610,7 @@ namespace digiCardResort
                     serversPanel.Font = fontHotel;
                     serversPanel.Location = new Point((panelDiagram.Size.Width - serversPanel.Size.Width) / 2, (panelDiagram.Size.Height - serversPanel.Size.Height) / 2);
                     serversPanel.CloseButton.Click += serversPopup_Done;
-                    serversPanel.Done += delegate (object ss, EventArgs ee) { serversPanel_Done(panel); };
+                    serversPanel.Done += delegate (object ss, EventArgs ee) { serversPanel_Done(popupHotelPanel); };
                     serversPanel.MoveButton.MouseDown += draggingControl_MouseDown;
                     serversPanel.MoveButton.MouseMove += draggingControl_MouseMove;
                     serversPanel.MoveButton.MouseUp += draggingControl_MouseUp;
@@ -610,6 +623,7 @@ namespace digiCardResort
                 {
                     ClearSelection();
 
+                    popupHotelPanel = panel;
                     serversPanel.Title = hotel.IPAddress.ToString();
                     serversPanel.Servers = panel.GetServers();
                     serversPanel.Focus();
@@ -679,10 +693,21 @@ namespace digiCardResort
                 SlotSettings settings;
                 using (new Hourglass())
                 {
-                    JsonSerializer serializer = new JsonSerializer();
-                    using (JsonTextReader reader = new JsonTextReader(new StreamReader(openFileDialog.FileName)))
+                    // A file that cannot be read as slot settings, or an empty one, is shown as an
+                    // error and nothing is written.
+                    try
                     {
-                        settings = serializer.Deserialize<SlotSettings>(reader);
+                        JsonSerializer serializer = new JsonSerializer();
+                        using (JsonTextReader reader = new JsonTextReader(new StreamReader(openFileDialog.FileName)))
+                        {
+                            settings = serializer.Deserialize<SlotSettings>(reader) ?? throw new InvalidDataException(Properties.Resources.ImportSettingsFailure);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionHelper.ShowException(ex);
+                        isPopupOpening = false;
+                        return;
                     }
                 }
 
