@@ -247,6 +247,9 @@ namespace digiCardResort.Tests
             server[Rack20].Units[2].Slots[3].Connection = new HotelStandIn.ConnectionDetail { AccountID = "NEW1", Key = "", Hostname = "", Description = "" };
             Assert.Empty(await CompanyCards.SearchAsync("NEW1", false));
             Assert.Equal(3, Assert.Single(await CompanyCards.SearchAsync("NEW1", true)).Slot);
+
+            // Two refreshes at once each fill their own list.
+            Assert.All(await Task.WhenAll(CompanyCards.SearchAsync("NEW1", true), CompanyCards.SearchAsync("NEW1", true)), found => Assert.Single(found));
         }
 
         [Fact]

@@ -79,9 +79,10 @@ namespace digiCardResort
         private static async Task RefreshCacheAsync()
         {
             var layouts = UserSettings.Default.Layouts;
-            // The bag is replaced before the tasks run, so a search that reads the cache during a
-            // refresh can see a partly filled list.
-            cache = new ConcurrentBag<SearchResultInfo>();
+            // Each refresh fills its own bag and replaces the cache only when every site is read,
+            // so a search never sees a partly filled list and overlapping refreshes add no
+            // duplicates.
+            var bag = new ConcurrentBag<SearchResultInfo>();
             var tasks = new List<Task>();
             foreach (var layout in layouts)
             {
@@ -123,7 +124,7 @@ namespace digiCardResort
                                                             CardNumber = cci?.CardNumber,
                                                             CardExpiryDate = cci == null ? TimeReal.MinValue : cci.ExpiryDate
                                                         };
-                                                        cache.Add(srl);
+                                                        bag.Add(srl);
                                                     }
                                                 }
                                             }
@@ -142,6 +143,7 @@ namespace digiCardResort
             }
             // Waits for every site, so the refresh lasts as long as the slowest one.
             await Task.WhenAll(tasks);
+            cache = bag;
         }
     }
 }
