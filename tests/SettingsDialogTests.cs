@@ -236,11 +236,12 @@ namespace digiCardResort.Tests
             Assert.NotNull(exported["Hash"]);
             Assert.Equal(256, Convert.FromBase64String((string)exported["Layouts"][0]["Hotels"][0]["Password"]).Length);
 
-            // The layout loses its hotel; the import brings it back.
+            // The layout loses its hotel and the grid changes; the import brings both back.
             Ui.Invoke(() =>
             {
                 UserSettings.Default.Layouts[0].Hotels.Clear();
-                UserSettings.SaveSettings();
+                Ui.Field<NumericUpDown>(settings, "numericUpDownGridSize").Value = 35;
+                Ui.Field<Button>(settings, "buttonApply").PerformClick();
             });
             Import(settings, file, "secret");
             Ui.WaitFor(() => Ui.Field<Button>(settings, "buttonApply").Enabled);
@@ -248,6 +249,7 @@ namespace digiCardResort.Tests
             Assert.Equal(Resources.ApplicationRestartInstruction + "\r\n" + Resources.RestartNow, AnswerMessageBox(DialogResult.Cancel));
 
             Assert.True(settings.IsRestartRequired);
+            Assert.Equal((int)exported["GridSize"], UserSettings.Default.GridSize);
             var hotel = UserSettings.Default.Layouts[0].Hotels.Single();
             Assert.Equal(Rack32, hotel.IPAddress);
             // The import protects all 256 decrypted bytes, so the password comes back padded with

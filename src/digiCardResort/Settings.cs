@@ -81,6 +81,10 @@ private void buttonApply_Click(object sender, EventArgs e)
         File.Copy(newUserSettings, path, true);
         IsRestartRequired = true;
         Properties.UserSettings.LoadSettings();
+        // The imported values are shown, so the lines below keep them.
+        checkBoxSnapToGrid.Checked = Properties.UserSettings.Default.SnapToGrid;
+        numericUpDownGridSize.Value = Properties.UserSettings.Default.GridSize;
+        numericUpDownInterval.Value = Properties.UserSettings.Default.HotelRefreshInterval;
     }
     Properties.UserSettings.Default.SnapToGrid = checkBoxSnapToGrid.Checked;
     Properties.UserSettings.Default.GridSize = (int)numericUpDownGridSize.Value;
