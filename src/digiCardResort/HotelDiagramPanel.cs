@@ -271,14 +271,18 @@ namespace digiCardResort
 
                                     // Slot rectangles are built once, from the first successful
                                     // dimension read. A rack whose layout later changes keeps the
-                                    // old count until the panel is recreated.
+                                    // old count until the panel is recreated. The count is set
+                                    // after the arrays, as paint and mouse handlers on the UI
+                                    // thread index them up to it.
                                     if (slotCount == 0)
                                     {
+                                        var count = 0;
                                         foreach (var dimension in dimensions)
-                                            slotCount += dimension.Slots;
+                                            count += dimension.Slots;
 
-                                        rectSlots = new Rectangle[slotCount];
-                                        mouseOverSlots = new bool[slotCount];
+                                        rectSlots = new Rectangle[count];
+                                        mouseOverSlots = new bool[count];
+                                        slotCount = count;
                                         PositionSlots();
                                     }
 
@@ -836,7 +840,7 @@ namespace digiCardResort
                     e.Graphics.DrawImage(image, rectButtons[i]);
             }
 
-            var format = new StringFormat { Alignment = StringAlignment.Center };
+            using var format = new StringFormat { Alignment = StringAlignment.Center };
             // The text box is sized for the widest dotted IPv4 address so that it does not shift
             // as values change.
             var size = e.Graphics.MeasureString("000.000.000.000", Font);
