@@ -177,13 +177,13 @@ namespace digiCardResort.Tests
                 });
 
                 // Checked once, the next check is a day away; the version is in the file.
-                Ui.WaitFor(() => Ui.Field<DateTime>(wizard, "nextCheckForUpdates") > DateTime.Now.AddHours(23));
+                Ui.WaitFor(() => Ui.Field<DateTime>(wizard, "nextCheckForUpdates") > DateTime.UtcNow.AddHours(23));
                 ApplicationSettings.LoadSettings();
                 Assert.Equal(newVersion, ApplicationSettings.Default.DoNotAskVersion);
 
                 // A day later the service still offers that version, and nothing is shown.
                 Ui.Invoke(() => typeof(Wizard).GetField("nextCheckForUpdates", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wizard, DateTime.MinValue));
-                Ui.WaitFor(() => Ui.Field<DateTime>(wizard, "nextCheckForUpdates") > DateTime.Now.AddHours(23));
+                Ui.WaitFor(() => Ui.Field<DateTime>(wizard, "nextCheckForUpdates") > DateTime.UtcNow.AddHours(23));
                 Assert.DoesNotContain(Ui.Invoke(() => Application.OpenForms.Cast<Form>().ToArray()), f => f is SoftwareUpgrade);
             }
             finally

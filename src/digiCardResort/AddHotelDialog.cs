@@ -149,7 +149,7 @@ namespace digiCardResort
                   {
                     // Broadcasts
                     Task.Run(async () => {
-                      Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                      using Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                       socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, true);
                       socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, waitTimeout);
                       // Port 0 lets the system choose a local port. Binding to the adapter address
@@ -507,6 +507,10 @@ namespace digiCardResort
         components.Dispose();
       }
       base.Dispose(disposing);
+      if (disposing)
+      {
+        fontBanner?.Dispose();
+      }
     }
     #region Windows Form Designer generated code
 

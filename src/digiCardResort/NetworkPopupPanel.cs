@@ -173,6 +173,7 @@ namespace digiCardResort
                     if (!this.mouseOverMoveButton)
                     {
                         this.mouseOverMoveButton = true;
+                        this.mouseOverCloseButton = false;
                         this.Cursor = this.MoveButton.Cursor;
                         this.Invalidate();
                     }
@@ -186,6 +187,7 @@ namespace digiCardResort
                     if (!this.mouseOverCloseButton)
                     {
                         this.mouseOverCloseButton = true;
+                        this.mouseOverMoveButton = false;
                         this.Cursor = this.CloseButton.Cursor;
                         this.Invalidate();
                     }
@@ -236,7 +238,7 @@ namespace digiCardResort
                 e.Graphics.FillRoundedRectangle(brush, rect, 7, (RectangleEdgeFilter.TopLeft | RectangleEdgeFilter.TopRight));
             }
 
-            var stringFormat = new StringFormat()
+            using var stringFormat = new StringFormat()
             {
                 Alignment = StringAlignment.Center,
                 LineAlignment = StringAlignment.Center

@@ -184,6 +184,7 @@ namespace digiCardResort
                     if (!this.mouseOverMoveButton)
                     {
                         this.mouseOverMoveButton = true;
+                        this.mouseOverCloseButton = false;
                         this.Cursor = this.MoveButton.Cursor;
                         this.Invalidate();
                     }
@@ -197,6 +198,7 @@ namespace digiCardResort
                     if (!this.mouseOverCloseButton)
                     {
                         this.mouseOverCloseButton = true;
+                        this.mouseOverMoveButton = false;
                         this.Cursor = this.CloseButton.Cursor;
                         this.Invalidate();
                     }
@@ -246,7 +248,7 @@ namespace digiCardResort
                 e.Graphics.FillRoundedRectangle(brush, rect, 7, RectangleEdgeFilter.TopLeft | RectangleEdgeFilter.TopRight);
             }
 
-            var stringFormat = new StringFormat()
+            using var stringFormat = new StringFormat()
             {
                 Alignment = StringAlignment.Center,
                 LineAlignment = StringAlignment.Center

@@ -194,6 +194,7 @@ namespace digiCardResort
                     if (!mouseOverMoveButton)
                     {
                         mouseOverMoveButton = true;
+                        mouseOverCloseButton = false;
                         this.Cursor = MoveButton.Cursor;
                         this.Invalidate();
                     }
@@ -203,6 +204,7 @@ namespace digiCardResort
                     if (!mouseOverCloseButton)
                     {
                         mouseOverCloseButton = true;
+                        mouseOverMoveButton = false;
                         this.Cursor = CloseButton.Cursor;
                         this.Invalidate();
                     }
@@ -255,7 +257,7 @@ namespace digiCardResort
                 e.Graphics.FillRoundedRectangle(b, r, 7, RectangleEdgeFilter.TopLeft | RectangleEdgeFilter.TopRight);
             }
 
-            StringFormat sf = new StringFormat()
+            using StringFormat sf = new StringFormat()
             {
                 Alignment = StringAlignment.Center,
                 LineAlignment = StringAlignment.Center

@@ -35,6 +35,10 @@ namespace digiCardResort
 				components.Dispose();
 			}
 			base.Dispose(disposing);
+			if (disposing)
+			{
+				fontBanner?.Dispose();
+			}
 		}
 
 		private void InitializeComponent()

@@ -766,7 +766,7 @@ namespace digiCardResort
                                         break;
                                     }
                                 case ApplicationUpgradeBoxResult.Remind:
-                                    ApplicationSettings.Default.NextCheckForUpdates = DateTime.Now.AddDays(1).Date;
+                                    ApplicationSettings.Default.NextCheckForUpdates = DateTime.Now.AddDays(1).Date.ToUniversalTime();
                                     ApplicationSettings.SaveSettings();
                                     break;
                                 case ApplicationUpgradeBoxResult.DoNotAskAgain:
@@ -777,7 +777,7 @@ namespace digiCardResort
                         }
                     }
 
-                    nextCheckForUpdates = DateTime.Now.AddDays(1);
+                    nextCheckForUpdates = DateTime.UtcNow.AddDays(1);
                 }
             }
             catch (Exception)
