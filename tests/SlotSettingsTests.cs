@@ -236,6 +236,15 @@ namespace digiCardResort.Tests
             Assert.Equal("16004210", (string)exported["SerialNumber"]);
             Assert.Equal(20, ((JArray)exported["ConnectionDetails"]).Count);
 
+            // A refused login is shown, not reported as done.
+            Ui.Invoke(() => panels[1].Hotel.Password = "wrong");
+            Begin(() => panels[1].ImportSettingsButton.PerformClick());
+            AnswerFileDialog(Ui.Field<OpenFileDialog>(diagram, "openFileDialog"), file);
+            AnswerMessageBox(DialogResult.OK);
+            Assert.Contains(Resources.digiCardHotelPasswordProtected, AnswerMessageBox(DialogResult.OK));
+            WaitForHandler();
+            Ui.Invoke(() => panels[1].Hotel.Password = password);
+
             Begin(() => panels[1].ImportSettingsButton.PerformClick());
             AnswerFileDialog(Ui.Field<OpenFileDialog>(diagram, "openFileDialog"), file);
             Assert.Contains(Resources.ImportSettingsContinue, AnswerMessageBox(DialogResult.OK));

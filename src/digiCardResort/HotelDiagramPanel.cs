@@ -615,10 +615,16 @@ namespace digiCardResort
                             client.SetConnectionDetail(serialNumber, slot, connectionDetails[i]);
                         }
                     }
+                    else
+                    {
+                        throw new digiCardHotel.DigiCardHotelException(Properties.Resources.digiCardHotelPasswordProtected);
+                    }
                 }
                 catch (Exception ex)
                 {
+                    // The caller shows the failure rather than reporting the import done.
                     Log.WriteException(ex);
+                    throw;
                 }
             }
         }

@@ -731,7 +731,16 @@ namespace digiCardResort
                 using (new Hourglass())
                 {
                     // Update related hotel
-                    await panel.SetSlotSettings(settings);
+                    try
+                    {
+                        await panel.SetSlotSettings(settings);
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionHelper.ShowException(ex);
+                        isPopupOpening = false;
+                        return;
+                    }
 
                     panel.Refresh();
                 }
