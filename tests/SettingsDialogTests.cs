@@ -246,7 +246,7 @@ namespace digiCardResort.Tests
             Import(settings, file, "secret");
             Ui.WaitFor(() => Ui.Field<Button>(settings, "buttonApply").Enabled);
             Click(settings, "buttonOK");
-            Assert.Equal(Resources.ApplicationRestartInstruction + "\r\n" + Resources.RestartNow, AnswerMessageBox(DialogResult.Cancel));
+            Assert.Equal(Resources.ApplicationRestartInstruction + "\r\n" + Resources.ApplicationRestartText + "\r\n" + Resources.RestartNow, AnswerMessageBox(DialogResult.Cancel));
 
             Assert.True(settings.IsRestartRequired);
             Assert.Equal((int)exported["GridSize"], UserSettings.Default.GridSize);
@@ -276,9 +276,9 @@ namespace digiCardResort.Tests
             File.WriteAllText(altered, json.ToString());
 
             Import(settings, altered, "secret");
-            Assert.Equal("Configuration file has been altered.", AnswerMessageBox(DialogResult.OK));
+            Assert.Equal("File signature incorrect.\r\nConfiguration file has been altered.", AnswerMessageBox(DialogResult.OK));
             Import(settings, file, "Secret");
-            Assert.Equal("Unable to unlock configuration file.", AnswerMessageBox(DialogResult.OK));
+            Assert.Equal("Password incorrect.\r\nUnable to unlock configuration file.", AnswerMessageBox(DialogResult.OK));
 
             Ui.Invoke(() =>
             {

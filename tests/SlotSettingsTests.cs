@@ -248,7 +248,7 @@ namespace digiCardResort.Tests
             Begin(() => panels[1].ImportSettingsButton.PerformClick());
             AnswerFileDialog(Ui.Field<OpenFileDialog>(diagram, "openFileDialog"), file);
             Assert.Contains(Resources.ImportSettingsContinue, AnswerMessageBox(DialogResult.OK));
-            Assert.Equal(Resources.ImportSettingsSummary, AnswerMessageBox(DialogResult.OK));
+            Assert.Equal(Resources.ImportSettingsComplete + "\r\n" + Resources.ImportSettingsSummary, AnswerMessageBox(DialogResult.OK));
             WaitForHandler();
 
             // Export positions 0, 1 and 15 land on 0, 1 and 24 (unit 4, slot 0); the hosts become
@@ -287,7 +287,7 @@ namespace digiCardResort.Tests
 
             Begin(() => panel.ImportSettingsButton.PerformClick());
             AnswerFileDialog(Ui.Field<OpenFileDialog>(diagram, "openFileDialog"), file);
-            Assert.Equal(Resources.ImportSettingsSlotCount, AnswerMessageBox(DialogResult.OK));
+            Assert.Equal(Resources.ImportSettingsFailure + "\r\n" + Resources.ImportSettingsSlotCount, AnswerMessageBox(DialogResult.OK));
             WaitForHandler();
 
             // A file that cannot be read, and an empty one, are shown as errors.

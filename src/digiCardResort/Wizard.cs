@@ -745,7 +745,7 @@ namespace digiCardResort
                         // is offered again.
                         if (ApplicationSettings.Default.DoNotAskVersion != version)
                         {
-                            var box = new ApplicationUpgradeBox(this, message, Properties.Resources.SoftwareUpgradeTitle)
+                            using var box = new ApplicationUpgradeBox(this, message, Properties.Resources.SoftwareUpgradeTitle)
                             {
                                 FooterText = Properties.Resources.SoftwareUpgradeDontAskAgain,
                                 DownloadText = Properties.Resources.SoftwareUpgradeDownload,

@@ -1,13 +1,14 @@
 // Stand-in for the Windows API Code Pack's task dialog (Microsoft.WindowsAPICodePack.Dialogs in
 // Microsoft.WindowsAPICodePack.dll), with only the members the program calls. The task dialog is a
 // Windows shell dialog that does not exist here, so IsPlatformSupported is false and every caller
-// takes its MessageBox (or SoftwareUpgrade form) path instead; Show and Close are never reached.
+// takes its MessageBox (or SoftwareUpgrade form) path instead; Show, Close and Dispose are never
+// reached.
 using System;
 using System.Collections.ObjectModel;
 
 namespace Microsoft.WindowsAPICodePack.Dialogs
 {
-    public class TaskDialog
+    public class TaskDialog : IDisposable
     {
         public TaskDialog()
         {
@@ -47,6 +48,10 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         public void Close(TaskDialogResult closingResult)
         {
             throw new PlatformNotSupportedException();
+        }
+
+        public void Dispose()
+        {
         }
     }
 

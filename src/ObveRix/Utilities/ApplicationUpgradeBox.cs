@@ -59,6 +59,10 @@ namespace ObveRix.Utilities
             {
                 messageBox.Close();
             }
+            if (dialog != null)
+            {
+                dialog.Dispose();
+            }
         }
 
         void commandDownload_Click(System.Object sender, System.EventArgs e)

@@ -54,7 +54,7 @@ namespace ObveRix.Utilities
             else
             {
                 this.caption = caption;
-                this.text = instruction + "\r\n" + continueText;
+                this.text = instruction + "\r\n" + text + "\r\n" + continueText;
             }
         }
 

@@ -10,7 +10,7 @@ namespace ObveRix.Utilities
         {
             if(TaskDialog.IsPlatformSupported)
             {
-                TaskDialog d = new TaskDialog();
+                using TaskDialog d = new TaskDialog();
                 d.OwnerWindowHandle = owner.Handle;
                 d.InstructionText = instruction;
                 d.Text = text;

@@ -10,7 +10,7 @@ namespace ObveRix.Utilities
         {
             if(TaskDialog.IsPlatformSupported)
             {
-                TaskDialog d = new TaskDialog();
+                using TaskDialog d = new TaskDialog();
                 d.OwnerWindowHandle = owner.Handle;
                 d.InstructionText = instruction;
                 d.Text = text;
@@ -23,7 +23,7 @@ namespace ObveRix.Utilities
             }
             else
             {
-                MessageBox.Show(owner, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(owner, instruction + "\r\n" + text, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
     }
