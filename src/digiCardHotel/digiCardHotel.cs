@@ -102,6 +102,7 @@ namespace digiCardHotel {
       while (true)
         try {
 
+          client?.Close();
           client = new TcpClient(ipAddress.AddressFamily);
           await client.ConnectAsync(ipAddress, portNumber);
 
