@@ -15,7 +15,7 @@ using Xunit;
 namespace digiCardResort.Tests
 {
     /// <summary>
-    /// Issue 10: the Add Hotel dialog. tests/run serves the sample hotels (stubs/Hotel/hotels.json)
+    /// The Add Hotel dialog. tests/run serves the sample hotels (stubs/Hotel/hotels.json)
     /// across a veth pair and names them in DISCOVERY_HOTELS, so the dialog's own broadcast finds
     /// them. Without it, the same hotels are served here on 127.0.4.x and reached by the typed
     /// address (discovery) or by asking each one for its broadcast reply (hide filter).

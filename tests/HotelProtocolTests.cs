@@ -14,7 +14,7 @@ using Xunit;
 namespace digiCardResort.Tests
 {
     /// <summary>
-    /// The hotel protocol (issue 4): Client against the stand-in hotels of the sample file, the
+    /// The hotel protocol: Client against the stand-in hotels of the sample file, the
     /// error replies from a fake peer, the company card search and the main window's result list.
     /// </summary>
     public class HotelProtocolTests : IDisposable
@@ -41,7 +41,7 @@ namespace digiCardResort.Tests
         static Client Connect(string address)
         {
             var client = new Client();
-            client.ConnectAsync(IPAddress.Parse(address), 4616).Wait();
+            client.ConnectAsync(IPAddress.Parse(address), HotelStandIn.Server.TcpPort).Wait();
             return client;
         }
 
@@ -143,7 +143,7 @@ namespace digiCardResort.Tests
         public void ErrorRepliesBecomeExceptions(string reply, Type expected, string message)
         {
             var bytes = reply.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(h => Convert.ToByte(h, 16)).ToArray();
-            var listener = new TcpListener(IPAddress.Parse(Peer), 4616);
+            var listener = new TcpListener(IPAddress.Parse(Peer), HotelStandIn.Server.TcpPort);
             listener.Start();
             var peer = Task.Run(() =>
             {
@@ -188,7 +188,7 @@ namespace digiCardResort.Tests
         [Fact]
         public async Task NoHotelAtTheAddressIsAConnectionFailure()
         {
-            await Assert.ThrowsAsync<ConnectionFailureException>(() => new Client().ConnectAsync(IPAddress.Parse("127.0.1.11"), 4616));
+            await Assert.ThrowsAsync<ConnectionFailureException>(() => new Client().ConnectAsync(IPAddress.Parse("127.0.1.11"), HotelStandIn.Server.TcpPort));
         }
 
         [Fact]

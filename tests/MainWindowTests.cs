@@ -13,7 +13,7 @@ using Xunit;
 namespace digiCardResort.Tests
 {
     /// <summary>
-    /// Issue 5: the side bar's layouts and a hotel panel's move and rotation, in the main window
+    /// The side bar's layouts and a hotel panel's move and rotation, in the main window
     /// as MyApplication's startup builds it. The side bar items and the hotel panel are driven
     /// through their own mouse handlers, at the places of their buttons.
     /// </summary>

@@ -13,7 +13,7 @@ using Xunit;
 namespace digiCardResort.Tests
 {
     /// <summary>
-    /// The Settings dialog (issue 8), opened by the main window's settings button: snap, grid and
+    /// The Settings dialog, opened by the main window's settings button: snap, grid and
     /// refresh interval, Reset LEDs against the stand-in hotels, and export and import of the
     /// configuration behind a password.
     /// </summary>
@@ -257,7 +257,7 @@ namespace digiCardResort.Tests
             Assert.Equal("rack32", hotel.Password.TrimEnd('\0'));
             using (var client = new digiCardHotel.Client())
             {
-                client.ConnectAsync(IPAddress.Parse(Rack32), 4616).Wait();
+                client.ConnectAsync(IPAddress.Parse(Rack32), HotelStandIn.Server.TcpPort).Wait();
                 Assert.True(client.Login(hotel.Password));
             }
             Assert.Contains(Rack32, File.ReadAllText(userConfig));

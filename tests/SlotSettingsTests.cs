@@ -12,10 +12,10 @@ using Xunit;
 namespace digiCardResort.Tests
 {
     /// <summary>
-    /// Slot settings (issue 6): the slot click and its popup, export and import of a hotel's slot
+    /// Slot settings: the slot click and its popup, export and import of a hotel's slot
     /// settings, through a layout panel as the main window holds it, against the stand-in hotels.
-    /// Also the hotel panel's password, servers and network popups (issue 16) and the end of its
-    /// polling when its window closes (issue 13).
+    /// Also the hotel panel's password, servers and network popups and the end of its
+    /// polling when its window closes.
     /// </summary>
     public class SlotSettingsTests : IDisposable
     {

@@ -14,7 +14,7 @@ using Xunit;
 namespace digiCardResort.Tests
 {
     /// <summary>
-    /// Issue 7: firmware files, the upgrade web service (the stand-in at App.config's address, as
+    /// Firmware files, the upgrade web service (the stand-in at App.config's address, as
     /// `new ServiceSoapClient()` finds it), a hotel panel's firmware upgrade and the main window's
     /// automatic upgrade check.
     /// </summary>
@@ -23,7 +23,7 @@ namespace digiCardResort.Tests
         const string Address = "127.0.4.10";
         const string Serial = "21001875";
 
-        readonly string folder = Path.Combine(Path.GetTempPath(), "t4-upgrades-" + Guid.NewGuid().ToString("N"));
+        readonly string folder = Path.Combine(Path.GetTempPath(), "upgrades-" + Guid.NewGuid().ToString("N"));
         readonly Server hotels;
         Website website;
         LayoutDiagramPanel diagram;
