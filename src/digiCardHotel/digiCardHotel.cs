@@ -131,7 +131,7 @@ namespace digiCardHotel {
         if (client.Connected)
           try {
             // Best-effort goodbye command; any error is swallowed so that closing still happens.
-            Send(0xDF, new byte[] { });
+            Send(Instructions.Device.EndConnection, new byte[] { });
           } catch { }
 
         if (client.Connected)
@@ -168,7 +168,7 @@ namespace digiCardHotel {
 
     public DeviceInfo GetDeviceInfo() {
 
-      Send(0xD0, new byte[] { });
+      Send(Instructions.Device.Info, new byte[] { });
 
       // The reply holds 6 MAC bytes, an 8-character serial and a password flag at byte 14, then
       // NUL-separated text from byte 15.
@@ -195,7 +195,7 @@ namespace digiCardHotel {
         // terminator.
         data.Append(new byte[] { 0 });
 
-        Send(0xD3, data.ToBytes());
+        Send(Instructions.Device.Login, data.ToBytes());
 
         return true;
 
@@ -213,7 +213,7 @@ namespace digiCardHotel {
 
     public List<Dimension> GetDimensions() {
 
-      Send(0xCA, new byte[] { 0x01 });
+      Send(Instructions.Config.Read, new byte[] { Instructions.ConfigSections.Dimensions });
 
       var dimensions = new List<Dimension>();
 
@@ -230,14 +230,14 @@ namespace digiCardHotel {
       // and the slot at offset 9.
       var data = new ByteArray(10);
 
-      data[0] = 0x02;
+      data[0] = Instructions.ConfigSections.ConnectionDetails;
       data.SetRange(1, serialNumber.FromIA5String());
       data[9] = (byte)slot;
 
-      Send(0xCA, data.ToBytes());
+      Send(Instructions.Config.Read, data.ToBytes());
 
       // A reply of exactly four zero bytes means the slot has no connection detail.
-      if (received.SequenceEqual(new ByteArray((byte)0, 4).ToBytes()))
+      if (received.SequenceEqual(new ByteArray(0, 4).ToBytes()))
         return null;
       else {
 
@@ -260,25 +260,25 @@ namespace digiCardHotel {
 
       var bytes = new ByteArray(10);
 
-      bytes[0] = 0x02;
+      bytes[0] = Instructions.ConfigSections.ConnectionDetails;
       bytes.SetRange(1, serialNumber.FromIA5String());
       bytes[9] = (byte)slot;
       bytes.Append(Encoding.ASCII.GetBytes(data));
 
-      Send(0xCC, bytes.ToBytes());
+      Send(Instructions.Config.Write, bytes.ToBytes());
     }
 
     public CompanyCardDetail GetCompanyCardDetail(string serialNumber, int slot) {
 
       var data = new ByteArray(10);
 
-      data[0] = 0x04;
+      data[0] = Instructions.ConfigSections.CompanyCardDetails;
       data.SetRange(1, serialNumber.FromIA5String());
       data[9] = (byte)slot;
 
-      Send(0xCA, data.ToBytes());
+      Send(Instructions.Config.Read, data.ToBytes());
 
-      if (received.Take(6).SequenceEqual(new ByteArray((byte)0, 6).ToBytes()))
+      if (received.Take(6).SequenceEqual(new ByteArray(0, 6).ToBytes()))
         return null;
       else {
         
@@ -303,18 +303,18 @@ namespace digiCardHotel {
       // Four extra bytes hold the expiry time at offset 10, before the text fields.
       var bytes = new ByteArray(10 + 4);
 
-      bytes[0] = 0x04;
+      bytes[0] = Instructions.ConfigSections.CompanyCardDetails;
       bytes.SetRange(1, serialNumber.FromIA5String());
       bytes[9] = (byte)slot;
       bytes.SetRange(10, ByteArray.FromTimeReal(companyCardDetail.ExpiryDate));
       bytes.Append(Encoding.ASCII.GetBytes(data));
 
-      Send(0xCC, bytes.ToBytes());
+      Send(Instructions.Config.Write, bytes.ToBytes());
     }
 
     public SlotStatus[] GetSlotStatus() {
 
-      Send(0xCA, new byte[] { 0x03 });
+      Send(Instructions.Config.Read, new byte[] { Instructions.ConfigSections.SlotState });
 
       var status = new SlotStatus[received.Length];
 
@@ -328,11 +328,11 @@ namespace digiCardHotel {
 
       var data = new ByteArray(10);
 
-      data[0] = 0x03;
+      data[0] = Instructions.ConfigSections.SlotState;
       data.SetRange(1, serialNumber.FromIA5String());
       data[9] = (byte)slot;
 
-      Send(0xCA, data.ToBytes());
+      Send(Instructions.Config.Read, data.ToBytes());
 
       return (SlotStatus)received[0];
     }
@@ -341,12 +341,12 @@ namespace digiCardHotel {
 
       var bytes = new ByteArray(10 + 1);
 
-      bytes[0] = 0x03;
+      bytes[0] = Instructions.ConfigSections.SlotState;
       bytes.SetRange(1, serialNumber.FromIA5String());
       bytes[9] = (byte)slot;
       bytes[10] = (byte)status;
 
-      Send(0xCC, bytes.ToBytes());
+      Send(Instructions.Config.Write, bytes.ToBytes());
     }
 
     public string[] GetServers() {
@@ -355,7 +355,7 @@ namespace digiCardHotel {
 
       // Index 0 is never used; servers 1 to 8 each take one request.
       for (int i = 1; i < servers.Length; i++) {
-        Send(0xCA, new byte[] { 0x11, (byte)i });
+        Send(Instructions.Config.Read, new byte[] { Instructions.ConfigSections.Servers, (byte)i });
         servers[i] = received.ToIA5String(2, received.Length - 2);
       }
 
@@ -370,12 +370,12 @@ namespace digiCardHotel {
 
         // Each server record is 128 bytes with this fixed 2-byte prefix, followed by the trimmed
         // name padded with zeros.
-        bytes.SetRange(0, ByteArray.FromUInt16((ushort)0x1208));
+        bytes.SetRange(0, ByteArray.FromUInt16(0x1208));
 
         if (servers[i] != null)
           bytes.SetRange(2, servers[i].Trim().FromIA5String());
 
-        Send(0xCC, ByteArray.Concat(new byte[] { 0x11, (byte)i }, bytes.ToBytes()));
+        Send(Instructions.Config.Write, ByteArray.Concat(new byte[] { Instructions.ConfigSections.Servers, (byte)i }, bytes.ToBytes()));
       }
     }
 
@@ -411,10 +411,10 @@ namespace digiCardHotel {
             RequestTimeout = 20;
 
           try {
-            Send(0xCD, buffer);
+            Send(Instructions.Config.WriteFirmware, buffer);
           } catch (AcknowledgeTimeoutException) {
             RequestTimeout = defaultRequestTimeout;
-            Send(0xCD, buffer);
+            Send(Instructions.Config.WriteFirmware, buffer);
           }
 
           RequestTimeout = defaultRequestTimeout;
@@ -436,7 +436,7 @@ namespace digiCardHotel {
       // one call.
       RequestTimeout = 10;
 
-      Send(0xCF, new byte[] { (byte)fileID });
+      Send(Instructions.Config.RestoreFirmware, new byte[] { (byte)fileID });
 
       RequestTimeout = defaultRequestTimeout;
     }
@@ -449,10 +449,10 @@ namespace digiCardHotel {
 
       var request = new byte[data.Length + 4 + 1];
 
-      request[0] = 0x55;
-      request[1] = instruction;
-      length.CopyTo(request, 2);
-      data.CopyTo(request, 4);
+      request[PacketBytePosition.Header] = 0x55;
+      request[PacketBytePosition.Instruction] = instruction;
+      length.CopyTo(request, PacketBytePosition.Length);
+      data.CopyTo(request, PacketBytePosition.Data);
       // The checksum is computed over the whole buffer while its last byte is still zero.
       request[request.Length - 1] = Packet.GetChecksum(request);
 
@@ -546,7 +546,7 @@ namespace digiCardHotel {
 
       // Only replies with an instruction byte of 0xA0 to 0xAF are unwrapped, or turned into
       // errors.
-      if (received[1] / 0x10 == 0xA /* 0xAx */)
+      if (received[PacketBytePosition.Instruction] / 0x10 == Instructions.Groups.Acknowledge)
         ReceiveAcknowledge();
     }
 
@@ -559,7 +559,7 @@ namespace digiCardHotel {
         return;
 
       // For example, a length field of 3 gives 4 + 3 + 1 = 8 bytes.
-      var packetLength = 4 + received.ToInt16(2) + 1; // Header + Length + Data + Checksum
+      var packetLength = 4 + received.ToInt16(PacketBytePosition.Length) + 1; // Header + Length + Data + Checksum
 
       // A negative or oversized length is reported as a checksum failure rather than overrunning
       // the buffer.
@@ -592,17 +592,17 @@ namespace digiCardHotel {
 
     void ReceiveAcknowledge() {
 
-      switch (received[1]) {
-        case 0xAE:
+      switch (received[PacketBytePosition.Instruction]) {
+        case Instructions.Acknowledge.Error:
           ReceiveError(); break;
-        case 0xAF:
+        case Instructions.Acknowledge.Failure:
           throw new CommandNotRecognisedException();
         default:
-          var resizeTo = received.ToInt16(2);
+          var resizeTo = received.ToInt16(PacketBytePosition.Length);
 
           if (resizeTo > 0) {
             // Removes the 4-byte header so that received holds only the payload.
-            Array.Copy(received, 4, received, 0, resizeTo);
+            Array.Copy(received, PacketBytePosition.Data, received, 0, resizeTo);
             Array.Resize(ref received, resizeTo);
           } else
             received = new byte[] { };
@@ -612,7 +612,7 @@ namespace digiCardHotel {
 
     void ReceiveError() {
 
-      var errorLength = received.ToInt16(2);
+      var errorLength = received.ToInt16(PacketBytePosition.Length);
 
       // A 2-byte error is a code shown in hex; longer errors carry text after those two bytes.
       if (errorLength == 2)
