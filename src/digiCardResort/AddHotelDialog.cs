@@ -465,8 +465,7 @@ namespace digiCardResort
           listViewHotels.Sort();
         }
 
-        ListViewHotelInfoItemComparer listViewHotelInfoItemComparer = (ListViewHotelInfoItemComparer)listViewHotels.ListViewItemSorter;
-        DisplaySortIcon(listViewHotelInfoItemComparer);
+        DisplaySortIcon((ListViewHotelInfoItemComparer)listViewHotels.ListViewItemSorter);
       }
       else
       {

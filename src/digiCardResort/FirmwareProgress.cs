@@ -181,8 +181,7 @@ namespace digiCardResort
             ListViewItem.ListViewSubItem subItem = this.listProgress.HitTest(e.Location).SubItem;
             if (subItem != null && subItem.Tag != null)
             {
-                Exception ex = (Exception)subItem.Tag;
-                ExceptionHelper.ShowExceptionInfo(ex);
+                ExceptionHelper.ShowExceptionInfo((Exception)subItem.Tag);
             }
         }
 

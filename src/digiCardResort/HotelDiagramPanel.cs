@@ -230,7 +230,7 @@ namespace digiCardResort
                                 // The update check runs in the background and is not awaited, so
                                 // it overlaps the login below. It is limited to once a day,
                                 // whether it succeeds or fails.
-                                Task.Run(new Action(delegate ()
+                                Task.Run(delegate ()
                                 {
                                     try
                                     {
@@ -257,7 +257,7 @@ namespace digiCardResort
                                         }));
                                         nextCheckForUpdates = DateTime.Now.AddDays(1);
                                     }
-                                }));
+                                });
 
                                 if (!client.Login(Hotel.Password))
                                 {

@@ -563,7 +563,7 @@ namespace digiCardResort
                 ClearSelection();
                 popupHotel = hotel;
                 popupHotelPanel = panel;
-                passwordPanel.Title = hotel.IPAddress.ToString();
+                passwordPanel.Title = hotel.IPAddress;
                 passwordPanel.PasswordException = panel.PasswordException;
                 passwordPanel.Value = hotel.Password;
                 passwordPanel.Focus();
@@ -624,7 +624,7 @@ namespace digiCardResort
                     ClearSelection();
 
                     popupHotelPanel = panel;
-                    serversPanel.Title = hotel.IPAddress.ToString();
+                    serversPanel.Title = hotel.IPAddress;
                     serversPanel.Servers = panel.GetServers();
                     serversPanel.Focus();
                 }

@@ -50,7 +50,6 @@ protected override async void OnLoad(EventArgs e)
             var result = await svc.GetApplicationUpgradeAsync(ApplicationInfo.Title, (byte)ApplicationInfo.Version.Major, (byte)ApplicationInfo.Version.Minor);
             var url = result.Body.GetApplicationUpgradeResult;
             var availableUpgrade = string.Format(Properties.Resources.SoftwareUpgradeAvailable, string.Format("{0} {1}.{2:00}", ApplicationInfo.Title, result.Body.newMajor, result.Body.newMinor));
-            var newVersion = new Version(result.Body.newMajor, result.Body.newMinor);
             labelApplicationUpgrade.Text = availableUpgrade;
             labelApplicationUpgrade.Visible = true;
             linkApplication.Tag = url;
@@ -171,7 +170,7 @@ private void buttonExport_Click(object sender, EventArgs e)
                 foreach (var hotel in layout.Hotels)
                 {
                     var ip = (byte[])IPAddress.Parse(hotel.IPAddress.Value).GetAddressBytes();
-                    var index = (byte)ip[ip.Length - 1];
+                    var index = ip[ip.Length - 1];
 
                     if (hotel.Password.Value != null)
                     {
@@ -234,11 +233,11 @@ private void buttonImport_Click(object sender, EventArgs e)
                     foreach (var hotel in layout.Hotels)
                     {
                         var ip = (byte[])IPAddress.Parse(hotel.IPAddress.Value).GetAddressBytes();
-                        var index = (byte)ip[ip.Length - 1];
+                        var index = ip[ip.Length - 1];
 
                         if (hotel.Password.Value != null)
                         {
-                            var encrypted = (byte[])Convert.FromBase64String(((string)hotel.Password.Value));
+                            var encrypted = Convert.FromBase64String((string)hotel.Password.Value);
                             var decrypted = ObveRix.Cryptography.Data.Decrypt(encrypted, index);
                             hotel.Password.Value = Convert.ToBase64String(ProtectedData.Protect(decrypted, entropy, DataProtectionScope.CurrentUser));
                         }

@@ -1294,8 +1294,7 @@ namespace digiCardResort
                     listViewResults.Sort();
                 }
 
-                ListViewSearchResultItemComparer comparer = (ListViewSearchResultItemComparer)listViewResults.ListViewItemSorter;
-                DisplaySortIcon(comparer);
+                DisplaySortIcon((ListViewSearchResultItemComparer)listViewResults.ListViewItemSorter);
             }
             else
             {
