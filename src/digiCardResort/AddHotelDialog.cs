@@ -223,13 +223,13 @@ namespace digiCardResort
     {
       ListViewHotelInfoItemComparer listViewHotelInfoItemComparer = (ListViewHotelInfoItemComparer)listViewHotels.ListViewItemSorter;
       // Clicks on the two unnamed columns fall back to sorting by IP address.
-      ListViewHotelInfoItem.SortBy columnClick = ListViewHotelInfoItem.SortBy.IPAddress;
+      ListViewHotelInfoItem.SortBy sortBy = ListViewHotelInfoItem.SortBy.IPAddress;
 
-      if (listViewHotels.Columns[e.Column] == columnHeaderIPAddress) { columnClick = ListViewHotelInfoItem.SortBy.IPAddress; }
-      if (listViewHotels.Columns[e.Column] == columnHeaderMACAddress) { columnClick = ListViewHotelInfoItem.SortBy.MACAddress; }
-      if (listViewHotels.Columns[e.Column] == columnHeaderSerialNumber) { columnClick = ListViewHotelInfoItem.SortBy.SerialNumber; }
+      if (listViewHotels.Columns[e.Column] == columnHeaderIPAddress) { sortBy = ListViewHotelInfoItem.SortBy.IPAddress; }
+      if (listViewHotels.Columns[e.Column] == columnHeaderMACAddress) { sortBy = ListViewHotelInfoItem.SortBy.MACAddress; }
+      if (listViewHotels.Columns[e.Column] == columnHeaderSerialNumber) { sortBy = ListViewHotelInfoItem.SortBy.SerialNumber; }
 
-      if (listViewHotelInfoItemComparer.SortBy == columnClick)
+      if (listViewHotelInfoItemComparer.SortBy == sortBy)
       {
         // Negating the value flips the order. This relies on the two SortOrder members being
         // numeric opposites.
@@ -239,7 +239,7 @@ namespace digiCardResort
       else
       {
         // Choosing a different column starts a new comparer in its default order.
-        listViewHotelInfoItemComparer = new ListViewHotelInfoItemComparer(columnClick);
+        listViewHotelInfoItemComparer = new ListViewHotelInfoItemComparer(sortBy);
         listViewHotels.ListViewItemSorter = listViewHotelInfoItemComparer;
       }
 

@@ -641,7 +641,7 @@ namespace digiCardResort
         {
             if (e.Button == MouseButtons.Left)
             {
-                var doBaseClick = false;
+                var buttonClick = false;
 
                 // Only the first rectangle under the cursor is handled. A slot layout with no
                 // button returns null and takes no click.
@@ -652,7 +652,7 @@ namespace digiCardResort
                         var button = GetButtonFromIndex(i);
                         if (button != null)
                         {
-                            doBaseClick = true;
+                            buttonClick = true;
                             button.PerformClick();
                         }
                         break;
@@ -676,7 +676,7 @@ namespace digiCardResort
 
                 // The plain Click event fires only for clicks outside the buttons and slots.
                 // OnClick is overridden empty so that the default click does not fire as well.
-                if (!doBaseClick && !slotClick)
+                if (!buttonClick && !slotClick)
                     base.OnClick(EventArgs.Empty);
             }
             base.OnMouseClick(e);
@@ -1267,12 +1267,12 @@ namespace digiCardResort
         /// </summary>
         private int GetPositionFromSerialNumberSlot(string serialNumber, int slot)
         {
-            var ctrl = 0;
+            var unitIndex = 0;
             foreach (var dimension in dimensions)
             {
                 if (dimension.SerialNumber == serialNumber)
-                    return ctrl * dimension.Slots + slot;
-                ctrl++;
+                    return unitIndex * dimension.Slots + slot;
+                unitIndex++;
             }
             return -1;
         }

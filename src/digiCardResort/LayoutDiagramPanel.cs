@@ -319,7 +319,7 @@ namespace digiCardResort
             }
         }
 
-        private async void settingsPopup_Done(object ss, EventArgs ee)
+        private async void settingsPopup_Done(object sender, EventArgs e)
         {
             // Clear the identify state on all units before the popup goes away.
             await ClearConfiguration();
@@ -351,11 +351,11 @@ namespace digiCardResort
                         }
                         panel.Refresh();
                     }
-                    catch (Exception cc)
+                    catch (Exception ex)
                     {
                         // Log information
-                        Log.WriteException(cc);
-                        ExceptionHelper.ShowException(cc);
+                        Log.WriteException(ex);
+                        ExceptionHelper.ShowException(ex);
                         return;
                     }
                 }
@@ -388,7 +388,7 @@ namespace digiCardResort
                 settingsPanel.Font = fontHotel;
                 settingsPanel.Location = new Point((panelDiagram.Size.Width - settingsPanel.Size.Width) / 2, (panelDiagram.Size.Height - settingsPanel.Size.Height) / 2);
                 settingsPanel.CloseButton.Click += settingsPopup_Done;
-                settingsPanel.Done += delegate (object ss, EventArgs ee) { settingsPanel_Done(popupHotel, popupHotelPanel); };
+                settingsPanel.Done += delegate { settingsPanel_Done(popupHotel, popupHotelPanel); };
                 settingsPanel.MoveButton.MouseDown += draggingControl_MouseDown;
                 settingsPanel.MoveButton.MouseMove += draggingControl_MouseMove;
                 settingsPanel.MoveButton.MouseUp += draggingControl_MouseUp;
@@ -437,23 +437,23 @@ namespace digiCardResort
                             settingsPanel.Focus();
                         }
                     }
-                    catch (Exception cc)
+                    catch (Exception ex)
                     {
                         // Log information
-                        Log.WriteException(cc);
+                        Log.WriteException(ex);
                     }
                 }
             }
             isPopupOpening = false;
         }
 
-        private void networkPopup_Done(object ss, EventArgs ee)
+        private void networkPopup_Done(object sender, EventArgs e)
         {
             panelDiagram.Controls.Remove(networkPanel);
 
             networkPanel = null;
         }
-        private void networkPanel_Done(object ss, EventArgs ee)
+        private void networkPanel_Done(object sender, EventArgs e)
         {
             panelDiagram.Controls.Remove(networkPanel);
 
@@ -511,7 +511,7 @@ namespace digiCardResort
             }
             isPopupOpening = false;
         }
-        private void passwordPopup_Done(object ss, EventArgs ee)
+        private void passwordPopup_Done(object sender, EventArgs e)
         {
             panelDiagram.Controls.Remove(passwordPanel);
 
@@ -549,7 +549,7 @@ namespace digiCardResort
                 passwordPanel.Font = fontHotel;
                 passwordPanel.Location = new Point((panelDiagram.Size.Width - passwordPanel.Size.Width) / 2, (panelDiagram.Size.Height - passwordPanel.Size.Height) / 2);
                 passwordPanel.CloseButton.Click += passwordPopup_Done;
-                passwordPanel.Done += delegate (object ss, EventArgs ee) { passwordPanel_Done(popupHotel, popupHotelPanel); };
+                passwordPanel.Done += delegate { passwordPanel_Done(popupHotel, popupHotelPanel); };
                 passwordPanel.MoveButton.MouseDown += draggingControl_MouseDown;
                 passwordPanel.MoveButton.MouseMove += draggingControl_MouseMove;
                 passwordPanel.MoveButton.MouseUp += draggingControl_MouseUp;
@@ -570,7 +570,7 @@ namespace digiCardResort
             }
             isPopupOpening = false;
         }
-        private void serversPopup_Done(object ss, EventArgs ee)
+        private void serversPopup_Done(object sender, EventArgs e)
         {
             panelDiagram.Controls.Remove(serversPanel);
 
@@ -610,7 +610,7 @@ namespace digiCardResort
                     serversPanel.Font = fontHotel;
                     serversPanel.Location = new Point((panelDiagram.Size.Width - serversPanel.Size.Width) / 2, (panelDiagram.Size.Height - serversPanel.Size.Height) / 2);
                     serversPanel.CloseButton.Click += serversPopup_Done;
-                    serversPanel.Done += delegate (object ss, EventArgs ee) { serversPanel_Done(popupHotelPanel); };
+                    serversPanel.Done += delegate { serversPanel_Done(popupHotelPanel); };
                     serversPanel.MoveButton.MouseDown += draggingControl_MouseDown;
                     serversPanel.MoveButton.MouseMove += draggingControl_MouseMove;
                     serversPanel.MoveButton.MouseUp += draggingControl_MouseUp;

@@ -38,7 +38,7 @@ namespace digiCardResort
             Point wizardLocation = new Point();
             Size wizardSize = new Size();
             FormWindowState wizardState = FormWindowState.Normal;
-            bool center = true;
+            bool fillWorkingArea = true;
 
             // Use home settings if available
             try
@@ -50,7 +50,7 @@ namespace digiCardResort
                     wizardLocation = Properties.Settings.Default.HomeLocation;
                     wizardSize = Properties.Settings.Default.HomeSize;
                     wizardState = Properties.Settings.Default.HomeWindowState;
-                    center = false;
+                    fillWorkingArea = false;
                 }
             }
             catch
@@ -61,7 +61,7 @@ namespace digiCardResort
             // The designer size becomes the smallest size the user can shrink the window to.
             MinimumSize = Size;
 
-            if (center)
+            if (fillWorkingArea)
             {
                 // Fill the primary screen's working area
                 Location = Screen.PrimaryScreen.WorkingArea.Location;
@@ -255,42 +255,42 @@ namespace digiCardResort
                     {
                         List<Control> hierarchy = new List<Control>();
                         FindControlAtPoint(this, PointToClient(pos), ref hierarchy);
-                        bool control = false;
+                        bool keepHotelPopup = false;
 
                         foreach (Control item in hierarchy)
                         {
                             if (item is CardSlotSettingsPanel)
                             {
-                                control = true;
+                                keepHotelPopup = true;
                                 break;
                             }
 
                             if (item is HotelDiagramPanel)
                             {
-                                control = true;
+                                keepHotelPopup = true;
                                 break;
                             }
 
                             if (item is PasswordPopupPanel)
                             {
-                                control = true;
+                                keepHotelPopup = true;
                                 break;
                             }
 
                             if (item is NetworkPopupPanel)
                             {
-                                control = true;
+                                keepHotelPopup = true;
                                 break;
                             }
 
                             if (item is ServersPopupPanel)
                             {
-                                control = true;
+                                keepHotelPopup = true;
                                 break;
                             }
                         }
 
-                        if (!control)
+                        if (!keepHotelPopup)
                         {
                             layoutDiagramPanel.HideHotelPopup();
                         }
@@ -850,18 +850,18 @@ namespace digiCardResort
 
                 while (true)
                 {
-                    bool foundDefaultLayoutName = true;
+                    bool defaultLayoutNameFree = true;
 
                     foreach (Layout layout in layouts)
                     {
                         if (string.Equals(layout.Name, string.Format(Properties.Resources.DefaultLayoutName, index), StringComparison.OrdinalIgnoreCase) == true)
                         {
-                            foundDefaultLayoutName = false;
+                            defaultLayoutNameFree = false;
                             break;
                         }
                     }
 
-                    if (foundDefaultLayoutName == true)
+                    if (defaultLayoutNameFree == true)
                     {
                         break;
                     }

@@ -36,7 +36,7 @@ namespace ObveRix.Utilities
                     Icon = icon
                 };
 
-                TaskDialogCommandLink continueButton = new TaskDialogCommandLink("contineButton", MessageBoxButtonText.Continue + "\n" + continueText);
+                TaskDialogCommandLink continueButton = new TaskDialogCommandLink("continueButton", MessageBoxButtonText.Continue + "\n" + continueText);
                 continueButton.Click += new EventHandler(continueButton_Click);
                 dialog.Controls.Add(continueButton);
 

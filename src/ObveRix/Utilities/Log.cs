@@ -11,11 +11,11 @@ namespace ObveRix.Utilities
         public static void WriteException(Exception ex)
         {
             WriteLine(ex.Message);
-            Exception ex2 = ex.InnerException;
-            while (ex2 != null)
+            Exception inner = ex.InnerException;
+            while (inner != null)
             {
-                WriteLine(ex2.Message);
-                ex2 = ex2.InnerException;
+                WriteLine(inner.Message);
+                inner = inner.InnerException;
             }
             WriteLine(ex.StackTrace);
         }

@@ -243,17 +243,17 @@ namespace ObveRix.Utilities {
       // failed operation.
       Application.UseWaitCursor = false;
 
-      var result = new Tachosys.MessageBox.ExceptionMessageBox(ex);
+      var dialog = new Tachosys.MessageBox.ExceptionMessageBox(ex);
 
       var activeForm = Form.ActiveForm;
 
       // With no active form the dialog has no owner to take its title from, so the application
       // title is set as the caption.
       if (activeForm == null) {
-        result.Caption = ApplicationInfo.Title;
-        return result.Show(null);
+        dialog.Caption = ApplicationInfo.Title;
+        return dialog.Show(null);
       } else
-        return result.Show(activeForm);
+        return dialog.Show(activeForm);
     }
 
     /// <summary>

@@ -15,15 +15,15 @@ namespace ObveRix.Utilities
 
         public static void AddFontFromResource(Byte[] resource)
         {
-            int fl = resource.Length;
-            IntPtr buffer = Marshal.AllocCoTaskMem(fl);
+            int length = resource.Length;
+            IntPtr buffer = Marshal.AllocCoTaskMem(length);
 
-            Marshal.Copy(resource, 0, buffer, fl);
+            Marshal.Copy(resource, 0, buffer, length);
 
             uint cFonts = 0;
-            AddFontMemResourceEx(buffer, (UInt32)fl, System.IntPtr.Zero, ref cFonts);
+            AddFontMemResourceEx(buffer, (UInt32)length, System.IntPtr.Zero, ref cFonts);
 
-            pfc.AddMemoryFont(buffer, fl);
+            pfc.AddMemoryFont(buffer, length);
 
             Marshal.FreeCoTaskMem(buffer);
         }

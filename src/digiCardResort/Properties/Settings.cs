@@ -83,7 +83,7 @@ namespace digiCardResort.Properties
         /// constructor's 0.0 in place.
         /// </summary>
         [JsonProperty("DoNotAskVersion")]
-        public string DoNoAskVersionProxy
+        public string DoNotAskVersionProxy
         {
             get
             {
