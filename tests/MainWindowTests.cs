@@ -86,7 +86,16 @@ namespace digiCardResort.Tests
                 Assert.NotNull(item.Button3);
                 Assert.Null(Ui.Field<SideBarLayoutItem>(wizard, "sideBarEditLayoutItem"));
             });
-            Assert.Equal(new[] { "Layout 1", "LAYOUT 2" }, Saved().Select(l => l.Name));
+
+            // The current layout name follows a rename of the layout shown.
+            SideBarLayoutItem shown = Item("Layout 1");
+            Ui.Invoke(shown.PerformClick);
+            Click(shown, 0);
+            Ui.Invoke(() => shown.EditTextbox.Text = "South Gate");
+            Click(shown, 0);
+            AssertLayouts("South Gate", "LAYOUT 2");
+            Assert.Equal("South Gate", Properties.Settings.Default.CurrentLayoutName);
+            Assert.Equal(new[] { "South Gate", "LAYOUT 2" }, Saved().Select(l => l.Name));
         }
 
         [Fact]

@@ -168,8 +168,7 @@ namespace digiCardResort
 
             if (loaded == false)
             {
-                // The saved current layout was not found, for example because it was renamed or
-                // deleted, so the first layout is shown.
+                // The saved current layout was not found, so the first layout is shown.
                 firstSideBarLayoutItem.PerformClick();
             }
 
@@ -1171,6 +1170,12 @@ namespace digiCardResort
 
                 item.LayoutDiagram.Name = name;
                 item.Text = name;
+
+                if (item.IsSelected)
+                {
+                    Properties.Settings.Default.CurrentLayoutName = name;
+                }
+
                 UserSettings.SaveSettings();
                 item.HideEdit();
                 ShowSideBarButtonsEditDelete(item);
